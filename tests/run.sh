@@ -15,7 +15,7 @@ check "write prints its header and line"
 run /RegistryPath 'Software\Acme' /KeyValue Size /KeyData 10
 run /RegistryPath 'Software\Acme' /KeyValue Color /KeyData red
 values=$(cat "$MONO_REGISTRY_PATH"/LocalMachine/software/acme/values.xml)
-[[ $values == *'name="Color"'*'type="string">red<'*'name="Size"'*'type="string">10<'* && $values != *blue* ]]
+[[ $values == *$'"Color"\ntype="string">red<'* && $values == *$'"Size"\ntype="string">10<'* && $values != *blue* ]]
 check "a second name adds a value, the same name overwrites"
 
 fresh; run /Help
