@@ -38,6 +38,7 @@ namespace WriteRegistry
             // The data is always stored as a string value, and an existing value with the same
             // name is overwritten.
             subkey.SetValue(keyvalue, keydata);
+            subkey.Close();
             return 0;
          }
       }
